@@ -11,6 +11,22 @@ namespace DigitalColoring
     {
         private static readonly string s_dateFormat = "yyyy-MM-dd HH:mm:ss";
 
+        private static readonly string s_applicationFirstLaunchDate = "ApplicationFirstLaunchDate";
+        private static readonly string s_lastClearCacheDate = "LastClearCacheDate";
+        private static readonly string s_textureItemFirstDone = "TextureItemFirstDone_";
+        private static readonly string s_numberOfProps = "NumberOfProps";
+        private static readonly string s_addPropsCount = "AddPropsCount";
+        private static readonly string s_numberOfDiamonds = "NumberOfDiamonds";
+        private static readonly string s_addDiamondsCount = "AddDiamondsCount";
+        private static readonly string s_signInDays = "SignInDays";
+        private static readonly string s_signInDate = "SignInDate";
+        private static readonly string s_themePurchased = "ThemePurchased_";
+        private static readonly string s_activityPuzzleFirstDone = "ActivityPuzzleFirstDone";
+        private static readonly string s_receivePuzzleCount = "ReceivePuzzleCount";
+        private static readonly string s_receivePuzzleDate = "ReceivePuzzleDate";
+        private static readonly string s_albumNewIcon = "AlbumNewIcon_";
+        private static readonly string s_freeTextureItem = "FreeTextureItem_";
+
         public PlayerPrefsManager(GlobalControl globalControl) : base(globalControl)
         {
         }
@@ -28,6 +44,11 @@ namespace DigitalColoring
             PlayerPrefs.SetString(key, dateTime.ToString(s_dateFormat, CultureInfo.InvariantCulture));
         }
 
+        private static string GetDay(DateTime date)
+        {
+            return date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
+        }
+
         private bool IsToday(string key)
         {
             return GetDate(key).Date == DateTime.Today;
@@ -38,41 +59,41 @@ namespace DigitalColoring
         /// </summary>
         public DateTime GetApplicationFirstLaunchDate()
         {
-            if (!PlayerPrefs.HasKey("ApplicationFirstLaunchDate"))
+            if (!PlayerPrefs.HasKey(s_applicationFirstLaunchDate))
             {
-                SetDate("ApplicationFirstLaunchDate", DateTime.Now);
+                SetDate(s_applicationFirstLaunchDate, DateTime.Now);
             }
-            return GetDate("ApplicationFirstLaunchDate");
+            return GetDate(s_applicationFirstLaunchDate);
         }
 
         public DateTime GetLastClearCacheDate()
         {
-            return GetDate("LastClearCacheDate");
+            return GetDate(s_lastClearCacheDate);
         }
 
         public void SetLastClearCacheDate(DateTime dateTime)
         {
-            SetDate("LastClearCacheDate", dateTime);
+            SetDate(s_lastClearCacheDate, dateTime);
         }
 
         public DateTime GetTextureItemDate(string textureInfoName)
         {
-            return GetDate("TextureItemFirstDone_" + textureInfoName);
+            return GetDate(s_textureItemFirstDone + textureInfoName);
         }
 
         public bool IsTextureItemFirstDone(string textureInfoName)
         {
-            return PlayerPrefs.HasKey("TextureItemFirstDone_" + textureInfoName);
+            return PlayerPrefs.HasKey(s_textureItemFirstDone + textureInfoName);
         }
 
         public void SetTextureItemFirstDone(string textureInfoName)
         {
-            SetDate("TextureItemFirstDone_" + textureInfoName, DateTime.Now);
+            SetDate(s_textureItemFirstDone + textureInfoName, DateTime.Now);
         }
 
         public int GetNumberOfProps()
         {
-            return PlayerPrefs.GetInt("NumberOfProps");
+            return PlayerPrefs.GetInt(s_numberOfProps);
         }
 
         /// <summary>
@@ -80,23 +101,23 @@ namespace DigitalColoring
         /// </summary>
         public int UpdateNumberOfProps(int value)
         {
-            PlayerPrefs.SetInt("NumberOfProps", GetNumberOfProps() + value);
+            PlayerPrefs.SetInt(s_numberOfProps, GetNumberOfProps() + value);
             return GetNumberOfProps();
         }
 
         public int GetAddPropsCount()
         {
-            return PlayerPrefs.GetInt("AddPropsCount");
+            return PlayerPrefs.GetInt(s_addPropsCount);
         }
 
         public void SetAddPropsCount(int count)
         {
-            PlayerPrefs.SetInt("AddPropsCount", count);
+            PlayerPrefs.SetInt(s_addPropsCount, count);
         }
 
         public int GetNumberOfDiamonds()
         {
-            return PlayerPrefs.GetInt("NumberOfDiamonds");
+            return PlayerPrefs.GetInt(s_numberOfDiamonds);
         }
 
         /// <summary>
@@ -104,18 +125,18 @@ namespace DigitalColoring
         /// </summary>
         public int UpdateNumberOfDiamonds(int value)
         {
-            PlayerPrefs.SetInt("NumberOfDiamonds", GetNumberOfDiamonds() + value);
+            PlayerPrefs.SetInt(s_numberOfDiamonds, GetNumberOfDiamonds() + value);
             return GetNumberOfDiamonds();
         }
 
         public int GetAddDiamondsCount()
         {
-            return PlayerPrefs.GetInt("AddDiamondsCount");
+            return PlayerPrefs.GetInt(s_addDiamondsCount);
         }
 
         public void SetAddDiamondsCount(int count)
         {
-            PlayerPrefs.SetInt("AddDiamondsCount", count);
+            PlayerPrefs.SetInt(s_addDiamondsCount, count);
         }
 
         /// <summary>
@@ -123,8 +144,8 @@ namespace DigitalColoring
         /// </summary>
         public bool IsSignIn(out int lastDay)
         {
-            lastDay = PlayerPrefs.GetInt("SignInDays");
-            return IsToday("SignInDate");
+            lastDay = PlayerPrefs.GetInt(s_signInDays);
+            return IsToday(s_signInDate);
         }
 
         /// <summary>
@@ -132,8 +153,8 @@ namespace DigitalColoring
         /// </summary>
         public int SignIn()
         {
-            int days = PlayerPrefs.GetInt("SignInDays");
-            double daysSince = (DateTime.Today - GetDate("SignInDate").Date).TotalDays;
+            int days = PlayerPrefs.GetInt(s_signInDays);
+            double daysSince = (DateTime.Today - GetDate(s_signInDate).Date).TotalDays;
             if (daysSince == 1)
             {
                 days++;
@@ -142,34 +163,34 @@ namespace DigitalColoring
             {
                 days = 1;
             }
-            PlayerPrefs.SetInt("SignInDays", days);
-            SetDate("SignInDate", DateTime.Now);
+            PlayerPrefs.SetInt(s_signInDays, days);
+            SetDate(s_signInDate, DateTime.Now);
             return days;
         }
 
         public bool GetThemePurchased(string themeName)
         {
-            return PlayerPrefs.GetInt("ThemePurchased_" + themeName) == 1;
+            return PlayerPrefs.GetInt(s_themePurchased + themeName) == 1;
         }
 
         public void SetThemePurchased(string themeName)
         {
-            PlayerPrefs.SetInt("ThemePurchased_" + themeName, 1);
+            PlayerPrefs.SetInt(s_themePurchased + themeName, 1);
         }
 
         private string GetActivityKey(string name, DateTime eventStartDate, DateTime eventEndDate)
         {
-            return $"{name}_{eventStartDate:yyyyMMdd}_{eventEndDate:yyyyMMdd}";
+            return $"{name}_{GetDay(eventStartDate)}_{GetDay(eventEndDate)}";
         }
 
         public bool IsActivityPuzzleFirstDone(DateTime eventStartDate, DateTime eventEndDate)
         {
-            return PlayerPrefs.GetInt(GetActivityKey("ActivityPuzzleFirstDone", eventStartDate, eventEndDate)) == 1;
+            return PlayerPrefs.GetInt(GetActivityKey(s_activityPuzzleFirstDone, eventStartDate, eventEndDate)) == 1;
         }
 
         public void SetActivityPuzzleFirstDone(DateTime eventStartDate, DateTime eventEndDate)
         {
-            PlayerPrefs.SetInt(GetActivityKey("ActivityPuzzleFirstDone", eventStartDate, eventEndDate), 1);
+            PlayerPrefs.SetInt(GetActivityKey(s_activityPuzzleFirstDone, eventStartDate, eventEndDate), 1);
         }
 
         /// <summary>
@@ -178,8 +199,8 @@ namespace DigitalColoring
         /// </summary>
         public bool IsReceivePuzzle(DateTime eventStartDate, DateTime eventEndDate, out int curIndex)
         {
-            curIndex = PlayerPrefs.GetInt(GetActivityKey("ReceivePuzzleCount", eventStartDate, eventEndDate));
-            return IsToday(GetActivityKey("ReceivePuzzleDate", eventStartDate, eventEndDate));
+            curIndex = PlayerPrefs.GetInt(GetActivityKey(s_receivePuzzleCount, eventStartDate, eventEndDate));
+            return IsToday(GetActivityKey(s_receivePuzzleDate, eventStartDate, eventEndDate));
         }
 
         /// <summary>
@@ -188,19 +209,19 @@ namespace DigitalColoring
         public int ReceivePuzzle(DateTime eventStartDate, DateTime eventEndDate)
         {
             IsReceivePuzzle(eventStartDate, eventEndDate, out int curIndex);
-            PlayerPrefs.SetInt(GetActivityKey("ReceivePuzzleCount", eventStartDate, eventEndDate), curIndex + 1);
-            SetDate(GetActivityKey("ReceivePuzzleDate", eventStartDate, eventEndDate), DateTime.Now);
+            PlayerPrefs.SetInt(GetActivityKey(s_receivePuzzleCount, eventStartDate, eventEndDate), curIndex + 1);
+            SetDate(GetActivityKey(s_receivePuzzleDate, eventStartDate, eventEndDate), DateTime.Now);
             return curIndex + 1;
         }
 
         public bool IsReceiveCurrentDateFreeTextureItem(DateTime date)
         {
-            return PlayerPrefs.GetInt($"FreeTextureItem_{date:yyyyMMdd}") == 1;
+            return PlayerPrefs.GetInt(s_freeTextureItem + GetDay(date)) == 1;
         }
 
         public void ReceiveCurrentDateFreeTextureItem(DateTime date)
         {
-            PlayerPrefs.SetInt($"FreeTextureItem_{date:yyyyMMdd}", 1);
+            PlayerPrefs.SetInt(s_freeTextureItem + GetDay(date), 1);
         }
 
         /// <summary>
@@ -208,11 +229,11 @@ namespace DigitalColoring
         /// </summary>
         public bool IsAlbumShowNewIcon(string albumName)
         {
-            if (!PlayerPrefs.HasKey("AlbumNewIcon_" + albumName))
+            if (!PlayerPrefs.HasKey(s_albumNewIcon + albumName))
             {
-                SetDate("AlbumNewIcon_" + albumName, DateTime.Now);
+                SetDate(s_albumNewIcon + albumName, DateTime.Now);
             }
-            return IsToday("AlbumNewIcon_" + albumName);
+            return IsToday(s_albumNewIcon + albumName);
         }
     }
 }

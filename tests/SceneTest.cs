@@ -45,7 +45,7 @@ namespace DigitalColoring.Tests
         /// <summary>
         /// Puts a file on the test's server, or takes it away when text is null.
         /// </summary>
-        protected string Server(string path, string text)
+        protected void Server(string path, string text)
         {
             string file = Path.Combine(serverPath, path);
             if (text == null)
@@ -56,7 +56,6 @@ namespace DigitalColoring.Tests
             {
                 File.WriteAllText(file, text);
             }
-            return file;
         }
 
         /// <summary>

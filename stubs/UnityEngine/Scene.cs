@@ -95,16 +95,10 @@ namespace UnityEngine
 
         public T GetComponentInChildren<T>()
         {
-            T component = GetComponent<T>();
-            foreach (Transform child in transform.children)
-            {
-                if (component != null)
-                {
-                    break;
-                }
-                component = child.gameObject.GetComponentInChildren<T>();
-            }
-            return component;
+            return transform.children
+                .Select(child => child.gameObject.GetComponentInChildren<T>())
+                .Prepend(GetComponent<T>())
+                .FirstOrDefault(component => component != null);
         }
 
         public void SetActive(bool value)
