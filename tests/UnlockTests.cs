@@ -39,7 +39,7 @@ namespace DigitalColoring.Tests
             GameObject tipsPanel = Panel("tipsPanel");
             Text text = tipsPanel.GetComponentInChildren<Text>();
 
-            globalControl.RewardVideoFailsToLoad("AddDiamonds");
+            GameObject.Find("GlobalControl").SendMessage("RewardVideoFailsToLoad", "AddDiamonds");
             Assert.True(tipsPanel.activeSelf);
             Assert.Equal("The video failed to load. Please try again later.", text.text);
             globalControl.SendEvent(MethodName.TipsPanelClose);
