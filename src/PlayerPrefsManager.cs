@@ -49,6 +49,12 @@ namespace DigitalColoring
             return date.ToString("yyyyMMdd", CultureInfo.InvariantCulture);
         }
 
+        private int AddToInt(string key, int value)
+        {
+            PlayerPrefs.SetInt(key, PlayerPrefs.GetInt(key) + value);
+            return PlayerPrefs.GetInt(key);
+        }
+
         private bool IsToday(string key)
         {
             return GetDate(key).Date == DateTime.Today;
@@ -101,8 +107,7 @@ namespace DigitalColoring
         /// </summary>
         public int UpdateNumberOfProps(int value)
         {
-            PlayerPrefs.SetInt(s_numberOfProps, GetNumberOfProps() + value);
-            return GetNumberOfProps();
+            return AddToInt(s_numberOfProps, value);
         }
 
         public int GetAddPropsCount()
@@ -125,8 +130,7 @@ namespace DigitalColoring
         /// </summary>
         public int UpdateNumberOfDiamonds(int value)
         {
-            PlayerPrefs.SetInt(s_numberOfDiamonds, GetNumberOfDiamonds() + value);
-            return GetNumberOfDiamonds();
+            return AddToInt(s_numberOfDiamonds, value);
         }
 
         public int GetAddDiamondsCount()
