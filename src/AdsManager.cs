@@ -18,10 +18,10 @@ namespace DigitalColoring
         public bool isFirstDay = false;
 
         /// <summary>
-        /// Static so that the static Videoplaque can read it; it follows isFirstDay of the last
-        /// AdsManager whose flag download succeeded.
+        /// Static so that the static Videoplaque can read it; it is false only once the last
+        /// AdsManager to wake has set curJc.
         /// </summary>
-        static bool noad = false;
+        static bool noad = true;
 
         public AdsManager(GlobalControl globalControl) : base(globalControl)
         {
@@ -31,6 +31,7 @@ namespace DigitalColoring
 
         public override void Awake()
         {
+            noad = true;
             // For these identifiers adverts are enabled straight away, and the server flag is
             // never fetched. Contains is a substring test, so any identifier containing mi
             // matches.
@@ -39,6 +40,7 @@ namespace DigitalColoring
                 try
                 {
                     curJc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                    noad = false;
                 }
                 catch (Exception)
                 {
@@ -76,7 +78,7 @@ namespace DigitalColoring
         /// </summary>
         IEnumerator LoadisFirstDay(string url)
         {
-            UnityWebRequest www = UnityWebRequest.Get(url);
+            using UnityWebRequest www = UnityWebRequest.Get(url);
             yield return www.SendWebRequest();
 
             // On failure curJc stays null, so adverts stay off for this session.
@@ -87,13 +89,13 @@ namespace DigitalColoring
             }
 
             isFirstDay = www.downloadHandler.text == "0";
-            noad = isFirstDay;
 
             if (!isFirstDay)
             {
                 try
                 {
                     curJc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+                    noad = false;
                 }
                 catch (Exception)
                 {

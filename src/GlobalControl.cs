@@ -121,7 +121,7 @@ namespace DigitalColoring
         {
             // The server file holds one date; when it is later than the last saved clear date, the
             // local cache folder is wiped.
-            UnityWebRequest www = UnityWebRequest.Get($"https://cdn.coloring-app.example/V2/ClearCacheDate.txt");
+            using UnityWebRequest www = UnityWebRequest.Get($"https://cdn.coloring-app.example/V2/ClearCacheDate.txt");
             yield return www.SendWebRequest();
 
             // On a network or HTTP failure the cache is left as it is and the saved date is not
@@ -892,10 +892,9 @@ namespace DigitalColoring
         /// </summary>
         public void CompletedPanelNextPuzzle()
         {
-            UnlockItem();
+            GetUseUnlockTextureItem().UnlockItem();
             SendEvent(MethodName.CompletedPanelGoBack);
             (GetUseUnlockTextureItem() as TextureItem).PlayGame();
-            // UnlockItem has already logged video_success, so this path logs it twice.
             UMEvent("video", "video_success ");
         }
 

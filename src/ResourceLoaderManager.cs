@@ -112,7 +112,7 @@ namespace DigitalColoring
                 yield break;
             }
 
-            UnityWebRequest www = UnityWebRequest.Get($"{s_serverRoot}{path_Server}");
+            using UnityWebRequest www = UnityWebRequest.Get($"{s_serverRoot}{path_Server}");
             yield return www.SendWebRequest();
 
             if (www.isHttpError || www.isNetworkError)

@@ -43,6 +43,7 @@ namespace DigitalColoring.Tests
             globalControl = Load();
             TakeLog();
             globalControl.AddBannerAds();
+            AdsManager.Videoplaque();
             Assert.Equal("", TakeLog());
         }
 

@@ -5,7 +5,7 @@ using System.IO;
 
 namespace UnityEngine.Networking
 {
-    public class UnityWebRequest
+    public class UnityWebRequest : IDisposable
     {
         private readonly string url;
 
@@ -49,6 +49,14 @@ namespace UnityEngine.Networking
                 downloadHandler.data = File.ReadAllBytes(file);
             }
             return this;
+        }
+
+        /// <summary>
+        /// Releases the downloaded data.
+        /// </summary>
+        public void Dispose()
+        {
+            downloadHandler.data = null;
         }
     }
 
