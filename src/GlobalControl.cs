@@ -136,20 +136,20 @@ namespace DigitalColoring
             // saved date is not advanced and the check runs again next launch.
             try
             {
-                DateTime dateTime_1 = GetLastClearCacheDate();
-                DateTime dateTime_2 = DateTime.Parse(www.downloadHandler.text);
+                DateTime lastClearCacheDate = GetLastClearCacheDate();
+                DateTime serverDate = DateTime.Parse(www.downloadHandler.text);
                 // A negative difference means the server date is newer. Saved 1 March and server 5
                 // March gives -4 days, so the cache is cleared; equal dates give 0 and nothing
                 // happens.
-                if ((dateTime_1 - dateTime_2).TotalDays < 0)
+                if ((lastClearCacheDate - serverDate).TotalDays < 0)
                 {
-                    Debug.Log("清除缓存" + DateTime.Parse(www.downloadHandler.text));
+                    Debug.Log("清除缓存" + serverDate);
                     string dir_path = $"{Application.persistentDataPath}/Cache/";
                     // Deletes the Cache folder and everything under it, recursively.
                     Directory.Delete(dir_path, true);
                     // Saving the server date, not the current time, means the same server date
                     // never triggers a second clear.
-                    SetLastClearCacheDate(dateTime_2);
+                    SetLastClearCacheDate(serverDate);
                 }
             }
             catch (Exception)
@@ -577,26 +577,26 @@ namespace DigitalColoring
         /// </summary>
         public int UpdateNumberOfDiamonds(int value)
         {
-            int N = prefsManager.UpdateNumberOfDiamonds(value);
+            int numberOfDiamonds = prefsManager.UpdateNumberOfDiamonds(value);
             // Bands are up to 300, 301 to 700, 701 to 1000, and above 1000. A total of 700 is
             // Diam_sec and 701 is Diam_thr; zero or a negative total falls in the first band.
-            if (N <= 300)
+            if (numberOfDiamonds <= 300)
             {
                 UMEvent("Diamonds", "Diam_first");
             }
-            else if (N > 300 && N <= 700)
+            else if (numberOfDiamonds > 300 && numberOfDiamonds <= 700)
             {
                 UMEvent("Diamonds", "Diam_sec");
             }
-            else if (N > 700 && N <= 1000)
+            else if (numberOfDiamonds > 700 && numberOfDiamonds <= 1000)
             {
                 UMEvent("Diamonds", "Diam_thr");
             }
-            else if (N > 1000)
+            else if (numberOfDiamonds > 1000)
             {
                 UMEvent("Diamonds", "Diam_fou");
             }
-            return N;
+            return numberOfDiamonds;
         }
 
         public int GetAddDiamondsCount()
