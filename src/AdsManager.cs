@@ -63,10 +63,10 @@ namespace DigitalColoring
                 switch (channel)
                 {
                     case "华为":
-                        globalControl.StartCoroutine(LoadisFirstDay($"{"https://cdn.coloring-app.example/V2/"}huaweiADS.txt"));
+                        globalControl.StartCoroutine(LoadisFirstDay("https://cdn.coloring-app.example/V2/huaweiADS.txt"));
                         break;
                     case "OPPO":
-                        globalControl.StartCoroutine(LoadisFirstDay($"{"https://cdn.coloring-app.example/V2/"}oppoADS.txt"));
+                        globalControl.StartCoroutine(LoadisFirstDay("https://cdn.coloring-app.example/V2/oppoADS.txt"));
                         break;
                 }
             }

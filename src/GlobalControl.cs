@@ -121,7 +121,7 @@ namespace DigitalColoring
         {
             // The server file holds one date; when it is later than the last saved clear date, the
             // local cache folder is wiped.
-            using UnityWebRequest www = UnityWebRequest.Get($"https://cdn.coloring-app.example/V2/ClearCacheDate.txt");
+            using UnityWebRequest www = UnityWebRequest.Get("https://cdn.coloring-app.example/V2/ClearCacheDate.txt");
             yield return www.SendWebRequest();
 
             // On a network or HTTP failure the cache is left as it is and the saved date is not
