@@ -368,9 +368,9 @@ namespace DigitalColoring
             resourceLoaderManager.LoadColorfulTextureInfo(path_json, path_colorful, callBack);
         }
 
-        public void LoadPureVectorTextureInfo(string path_json, string path_svg, string paht_recolor, Action<string, string, string, byte[]> callBack)
+        public void LoadPureVectorTextureInfo(string path_json, string path_svg, string path_recolor, Action<string, string, string, byte[]> callBack)
         {
-            resourceLoaderManager.LoadPureVectorTextureInfo(path_json, path_svg, paht_recolor, callBack);
+            resourceLoaderManager.LoadPureVectorTextureInfo(path_json, path_svg, path_recolor, callBack);
         }
 
         public void LoadTexture2D(string path_local, string path_Server, Action<string, Texture2D> callBack)
@@ -872,8 +872,7 @@ namespace DigitalColoring
         /// </summary>
         public void UnlockItem()
         {
-            BaseItem baseItem = GetUseUnlockTextureItem();
-            baseItem.UnlockItem();
+            GetUseUnlockTextureItem().UnlockItem();
             UMEvent("video", "video_success ");
         }
 
@@ -882,8 +881,7 @@ namespace DigitalColoring
         /// </summary>
         public void FakeUnlock()
         {
-            BaseItem baseItem = GetUseUnlockTextureItem();
-            baseItem.FakeUnlock();
+            GetUseUnlockTextureItem().FakeUnlock();
         }
 
         /// <summary>

@@ -64,19 +64,19 @@ namespace DigitalColoring
             callBack(path_json, GetText(json), colorful);
         }
 
-        public void LoadPureVectorTextureInfo(string path_json, string path_svg, string paht_recolor, Action<string, string, string, byte[]> callBack)
+        public void LoadPureVectorTextureInfo(string path_json, string path_svg, string path_recolor, Action<string, string, string, byte[]> callBack)
         {
-            globalControl.StartCoroutine(LoadPureVectorTextureInfoIEnumerator(path_json, path_svg, paht_recolor, callBack));
+            globalControl.StartCoroutine(LoadPureVectorTextureInfoIEnumerator(path_json, path_svg, path_recolor, callBack));
         }
 
-        private IEnumerator LoadPureVectorTextureInfoIEnumerator(string path_json, string path_svg, string paht_recolor, Action<string, string, string, byte[]> callBack)
+        private IEnumerator LoadPureVectorTextureInfoIEnumerator(string path_json, string path_svg, string path_recolor, Action<string, string, string, byte[]> callBack)
         {
             byte[] json = null;
             byte[] svg = null;
             byte[] recolor = null;
             yield return Load(path_json, path_json, data => json = data);
             yield return Load(path_svg, path_svg, data => svg = data);
-            yield return Load(paht_recolor, paht_recolor, data => recolor = data);
+            yield return Load(path_recolor, path_recolor, data => recolor = data);
             callBack(path_json, GetText(json), GetText(svg), recolor);
         }
 
